@@ -85,9 +85,8 @@ public class ThunderHandling : MonoBehaviour {
 			{
 				thunderSFX.audio.volume = 1;
 			} else
-			if(Time.time - currentThunder > 9f)
+			if(Time.time - currentThunder > 8f)
 			{
-				// Only reached after 9 seconds, so the fade starts partly done at about 0.83.
 				if(Time.time - currentThunder > 8 && Time.time - currentThunder <= 14)
 				{
 					thunderSFX.audio.volume = Mathf.Lerp(1,0,(Time.time - currentThunder - 8)/ 6);
