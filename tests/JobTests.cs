@@ -14,9 +14,8 @@ public class JobTests {
 
 	[Fact]
 	public void TrainGainsAccelerationPerSecondUpToTopSpeed () {
-		Engine.Clear();
-		Train train = new GameObject("Train").AddComponent<Train>();
-		train.acceleration = 3;
+		Program.BuildScene();
+		Train train = GameObject.Find("Train").GetComponent(typeof(Train)) as Train;
 		train.topSpeed = 5;
 		RunTo(1);
 		Assert.Equal(3, Train.GetSpeed(), 3);
