@@ -43,6 +43,7 @@ public class JobTests {
 		Engine.Step(0.02f);
 		Assert.Equal(1024, combined.GetChild(240).position.z);
 		Assert.Equal(2048, combined.GetChild(241).position.z);
+		Assert.Equal(240, combined.GetChild(241).childCount);
 	}
 
 	[Fact]
