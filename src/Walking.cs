@@ -6,7 +6,7 @@ public class Walking : MonoBehaviour {
 	private float distance_walked;
 	
 	// Use this for initialization
-	public new void Start () {
+	public void Start () {
 		old_position = transform.position;
 		distance_walked = 0;
 	}
