@@ -2,13 +2,8 @@ using UnityEngine;
 
 public class ThunderHandling : MonoBehaviour {
 
-	public ThunderHandling()
-	{
-		nextThunder = 6f;
-	}
-	
 	private Train TrainScript;
-	private float nextThunder;
+	private float nextThunder = 6f;
 	private float currentThunder;
 	private bool thunder;
 	private bool lightning;
