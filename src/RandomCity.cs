@@ -54,18 +54,17 @@ public class RandomCity : MonoBehaviour {
 				float randomZ = (Random.value - 0.5f) * 16 + i*128;
 				// Rows where sin(i/3) is near zero get buildings close to the minimum size.
 				float randomScaleX = 14 + Random.value * Mathf.Abs(Mathf.Sin(i/3)) * 10;
-				float randomScaleY = 14 + Random.value * Mathf.Abs(Mathf.Sin(i/3)) * 10;
-				float randomScaleZ = 12 + Random.value * Mathf.Abs(Mathf.Sin(i/3)) * 32;
+				float randomScaleZ = 14 + Random.value * Mathf.Abs(Mathf.Sin(i/3)) * 10;
+				float randomScaleY = 12 + Random.value * Mathf.Abs(Mathf.Sin(i/3)) * 32;
 				
 				
 				
 				temp = (Transform)Instantiate(prefab_building_0, new Vector3(randomX,0,randomZ),Quaternion.identity);
 				Vector3 scale = temp.localScale;
 				scale.x *= randomScaleX;
-				// The Y random value is applied to z and the Z random value to height; height
-				// varies most, 12 to 44 times.
-				scale.z *= randomScaleY;
-				scale.y *= randomScaleZ;
+				// Height varies most, 12 to 44 times.
+				scale.z *= randomScaleZ;
+				scale.y *= randomScaleY;
 				temp.localScale = scale;
 				temp.transform.eulerAngles = new Vector3(0,Mathf.Floor(Random.value * 3.99f)*90,0);
 				temp.transform.parent = combined.transform;
@@ -76,8 +75,8 @@ public class RandomCity : MonoBehaviour {
 				temp = (Transform)Instantiate(prefab_building_0, new Vector3(-randomX,0,randomZ),Quaternion.identity);
 				scale = temp.localScale;
 				scale.x *= randomScaleX;
-				scale.z *= randomScaleY;
-				scale.y *= randomScaleZ;
+				scale.z *= randomScaleZ;
+				scale.y *= randomScaleY;
 				temp.localScale = scale;
 				temp.transform.parent = combined.transform;
 			}
