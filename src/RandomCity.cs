@@ -85,15 +85,13 @@ public class RandomCity : MonoBehaviour {
 
 		combined = GameObject.Find("CityChunkBuildingsCombined");		
 
-		GameObject oldbg;
-		
 		// Two copies shifted by 1024 and 2048 make a continuous 3072-long strip.
 		// Both are cloned before either joins the chunk, so neither holds the other.
 		GameObject firstbg = (GameObject)Instantiate(combined, new Vector3(0, 0, 1024),Quaternion.identity);
 			
-		oldbg = (GameObject)Instantiate(combined, new Vector3(0, 0, 2048),Quaternion.identity);
+		GameObject secondbg = (GameObject)Instantiate(combined, new Vector3(0, 0, 2048),Quaternion.identity);
 		firstbg.transform.parent = combined.transform;
-		oldbg.transform.parent = combined.transform;
+		secondbg.transform.parent = combined.transform;
 	}
 	
 	// Update is called once per frame
