@@ -9,15 +9,15 @@ public class UV_move : MonoBehaviour {
 	public void Update () {
 
 		// Offset grows with time, so texture scrolls at a quarter of speed_x units per second.
-		float y_offset = Time.time * speed_x /4;
+		float scroll_offset = Time.time * speed_x /4;
 		Vector2 offset = renderer.material.mainTextureOffset;
-		offset.x = y_offset;
+		offset.x = scroll_offset;
 		renderer.material.mainTextureOffset = offset;
 		
-		y_offset = Time.time * speed_y /4;
+		scroll_offset = Time.time * speed_y /4;
 		// Offset is re-read so the x change just written is kept.
 		offset = renderer.material.mainTextureOffset;
-		offset.y = y_offset;
+		offset.y = scroll_offset;
 		renderer.material.mainTextureOffset = offset;
 
 }
