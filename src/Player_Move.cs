@@ -6,9 +6,8 @@ public class Player_Move : MonoBehaviour {
 		if(Random.value > 0.8f && Random.value < 0.2f)
 		{
 			// Raises the object by 0.2 to 0.3 units each time this branch runs.
-			float y = transform.position.y + (0.2f + Random.value/10);
 			Vector3 position = transform.position;
-			position.y = y;
+			position.y += 0.2f + Random.value/10;
 			transform.position = position;
 		}
 	}
