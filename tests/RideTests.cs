@@ -4,9 +4,9 @@ using Xunit;
 // The tests share the stand-in's static scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class RideTests {
 
-	public JobTests () {
+	public RideTests () {
 		Program.BuildScene();
 	}
 
